@@ -1,0 +1,8 @@
+using BRAVANIA.Core.Abstractions;
+
+namespace BRAVANIA.Core.Security;
+
+/// <summary>
+/// Approver and DenialReason are nullable, so callers must check for null.
+/// </summary>
+public sealed record SecondApprovalResult(bool Granted, BRAVANIA.Core.Abstractions.UserInfo? Approver, string? DenialReason);

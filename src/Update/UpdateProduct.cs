@@ -1,0 +1,9 @@
+namespace BRAVANIA.Core.Update;
+
+public static class UpdateProduct
+{
+    /// <summary>
+    /// Product identifier carried in update contracts.
+    /// </summary>
+    public const string ProductId = "BRAVANIA.Runtime";
+}
