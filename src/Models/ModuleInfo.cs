@@ -129,9 +129,9 @@ public class ModuleInfo
 
     public bool RenamePoint(Guid pointId, string newPointName)
     {
-        // Duplicate check is case-insensitive and untrimmed, and renaming a point to its own name
-        // also fails because it matches itself.
-        if (!TryGetPoint(pointId, out var point) || ContainsPointName(newPointName))
+        // Duplicate check is case-insensitive on the trimmed name, and renaming a point to its own
+        // name also fails because it matches itself.
+        if (!TryGetPoint(pointId, out var point) || ContainsPointName(newPointName.Trim()))
         {
             return false;
         }
