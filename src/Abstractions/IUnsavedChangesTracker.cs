@@ -1,7 +1,7 @@
 namespace BRAVANIA.Core.Abstractions;
 
 /// <summary>
-/// 全站「未保存更改」追踪契约（H）。
+/// 全站「未保存更改」追踪契约。
 /// <para>
 /// 各插件/功能模块在自己被创建出来后，向追踪器注册一个「是否有未保存更改」的查询闭包
 /// （<see cref="Register"/>）；关闭/卸载前（如关闭主窗口）调用<see cref="HasUnsavedChanges"/>，

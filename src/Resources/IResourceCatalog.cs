@@ -12,7 +12,7 @@ namespace BRAVANIA.Core.Resources;
 /// <see cref="ResourceKind.AnalogIn"/> / <see cref="ResourceKind.AnalogOut"/>（HardwareTopologyModuleService，4 种并入一个 Provider）。
 /// </para>
 /// <para>
-/// v7.0 ⑤.3 落地后跨模块引用改走本门面：UI 标签 / 校验码点解析单一可迭代注册表，
+/// v7.0 落地后跨模块引用改走本门面：UI 标签 / 校验码点解析单一可迭代注册表，
 /// 恒等式 <c>GetGlobalIoRefs ∩ GetLocalIoRefs = ∅</c> 与指针引用闭合性可由
 /// <see cref="List"/> 端到端自检。
 /// </para>

@@ -4,7 +4,7 @@ namespace BRAVANIA.Core.Resources;
 /// 跨模块资源类别枚举 — 早期散落的 string 常量统一到此。
 /// </summary>
 /// <remarks>
-/// v7.0 ⑤.3 引入：跨模块引用改 <see cref="ResourceRef"/>(<c>Kind + Id</c>) 后，
+/// v7.0 引入：跨模块引用改 <see cref="ResourceRef"/>(<c>Kind + Id</c>) 后，
 /// 之前用的 <c>"Variable:..."</c> / <c>"Recipe:..."</c> 等 string 常量收敛到这里做为。
 ///
 /// 此枚举只承载"模块之间可见的资源类别"。<c>ResourceHub.Domain.ResourceType</c> 是另一个
@@ -36,7 +36,7 @@ public enum ResourceKind
 
     /// <summary>
     /// 通讯句柄（<c>IDataExchangeBus.CreateAdapter</c> 等通讯实例引用）。
-    /// v7.0 D-4：自由格式 <c>commKey</c> 类型化为此。
+    /// v7.0：自由格式 <c>commKey</c> 类型化为此。
     /// </summary>
     Comm              = 7,
 
@@ -44,7 +44,7 @@ public enum ResourceKind
     Variable          = 8,
 
     /// <summary>
-    /// v8.4 F8：Flow 域变量（<c>FlowVariable</c>，曾用名
+    /// v8.4：Flow 域变量（<c>FlowVariable</c>，曾用名
     /// <c>FlowExecutionContext</c>）。与 <see cref="Variable"/> 仅域不同——
     /// 前者属于 Flow 执行上下文，生命周期与 Flow 跑一轮绑定。
     /// </summary>
@@ -72,7 +72,7 @@ public enum ResourceKind
     Part              = 16,
 
     /// <summary>
-    /// v8.5 Wave 1.1：取放料站槽位位图（替代 eventData["params.slotMap"] 字符串槽键）。
+    /// v8.5：取放料站槽位位图（替代 eventData["params.slotMap"] 字符串槽键）。
     /// </summary>
     SlotMap           = 26,
 }

@@ -13,7 +13,7 @@ namespace BRAVANIA.Core.Resources;
 /// 让序列化笔记代码不破。
 /// </para>
 /// <para>
-/// v7.0 ⑤.3 引入恒等式 <c>GetGlobalIoRefs ∩ GetLocalIoRefs = ∅</c>、指针引用闭合性 —
+/// v7.0 引入恒等式 <c>GetGlobalIoRefs ∩ GetLocalIoRefs = ∅</c>、指针引用闭合性 —
 /// 这两条都依赖本类的稳定 Equals / GetHashCode 语义（<see cref="ResourceKind"/> +
 /// <see cref="System.Guid"/> 复合键）。
 /// </para>

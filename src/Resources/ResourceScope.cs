@@ -4,8 +4,8 @@ namespace BRAVANIA.Core.Resources;
 /// 资源查询作用域 — 默认传 <see langword="null"/> 表示当前活动解决方案内全量。
 /// </summary>
 /// <remarks>
-/// v7.0 ⑤.3 初版只支持"当前活动解决方案"一种 scope（即 <see langword="null"/> 默认值）。
-/// 跨解决方案视图留给未来（本文档 §① "跨解决方案统一视图"纳入计划）。
+/// v7.0 初版只支持"当前活动解决方案"一种 scope（即 <see langword="null"/> 默认值）。
+/// 跨解决方案视图留给未来。
 /// 当第二种 scope 出现时本类作为字段而不是常量留 <see cref="ModuleId"/> 槽。
 /// </remarks>
 public readonly record struct ResourceScope
