@@ -11,10 +11,10 @@ namespace BRAVANIA.Core.Update;
 public sealed class SignedUpdateEnvelope
 {
     [JsonProperty("Version")]
-    public int Version { get; set; } = 1;
+    public int Version { get; set; } = UpdateContractVersions.Envelope;
 
     [JsonProperty("Algorithm")]
-    public string Algorithm { get; set; } = "RsaSha256";
+    public string Algorithm { get; set; } = UpdateAlgorithms.RsaSha256;
 
     [JsonProperty("Payload")]
     public string Payload { get; set; } = string.Empty;
@@ -26,10 +26,10 @@ public sealed class SignedUpdateEnvelope
 public sealed class UpdateManifestPayload
 {
     [JsonProperty("manifestVersion")]
-    public int ManifestVersion { get; set; } = 1;
+    public int ManifestVersion { get; set; } = UpdateContractVersions.Manifest;
 
     [JsonProperty("product")]
-    public string Product { get; set; } = "BRAVANIA.Runtime";
+    public string Product { get; set; } = UpdateProduct.ProductId;
 
     [JsonProperty("channel")]
     public string Channel { get; set; } = UpdateChannels.Stable;
@@ -142,10 +142,10 @@ public sealed class UpdateFileEntry
 public sealed class InstallDescriptor
 {
     [JsonProperty("schemaVersion")]
-    public int SchemaVersion { get; set; } = 1;
+    public int SchemaVersion { get; set; } = UpdateContractVersions.InstallDescriptor;
 
     [JsonProperty("productId")]
-    public string ProductId { get; set; } = "BRAVANIA.Runtime";
+    public string ProductId { get; set; } = UpdateProduct.ProductId;
 
     [JsonProperty("installRoot")]
     public string InstallRoot { get; set; } = string.Empty;
@@ -157,7 +157,7 @@ public sealed class InstallDescriptor
     public string Channel { get; set; } = UpdateChannels.Stable;
 
     [JsonProperty("layoutVersion")]
-    public int LayoutVersion { get; set; } = 1;
+    public int LayoutVersion { get; set; } = UpdateContractVersions.Layout;
 
     [JsonProperty("installedManifestSha256")]
     public string InstalledManifestSha256 { get; set; } = string.Empty;
@@ -172,7 +172,7 @@ public sealed class InstalledFileManifest
     public int SchemaVersion { get; set; } = 1;
 
     [JsonProperty("product")]
-    public string Product { get; set; } = "BRAVANIA.Runtime";
+    public string Product { get; set; } = UpdateProduct.ProductId;
 
     [JsonProperty("version")]
     public string Version { get; set; } = string.Empty;
