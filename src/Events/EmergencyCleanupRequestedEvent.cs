@@ -13,13 +13,13 @@ public sealed class EmergencyCleanupRequestedEvent : BRAVANIAEventBase
     /// <summary>
     /// 发起清理请求时的存储健康等级。
     /// </summary>
-    public BRAVANIA.Core.Abstractions.StorageHealthLevel Level { get; }
+    public StorageHealthLevel Level { get; }
 
     /// <summary>
     /// 构造事件。
     /// </summary>
     /// <param name="level">存储健康等级（通常为 Emergency）</param>
-    public EmergencyCleanupRequestedEvent(BRAVANIA.Core.Abstractions.StorageHealthLevel level)
+    public EmergencyCleanupRequestedEvent(StorageHealthLevel level)
     {
         // Level is only read-only state. The event does no cleanup itself; every subscriber
         // decides its own action based on this level.

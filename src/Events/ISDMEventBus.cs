@@ -1,5 +1,3 @@
-using BRAVANIA.Core.Abstractions;
-
 namespace BRAVANIA.Core.Events;
 
 /// <summary>

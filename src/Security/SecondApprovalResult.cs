@@ -5,4 +5,4 @@ namespace BRAVANIA.Core.Security;
 /// <summary>
 /// Approver and DenialReason are nullable, so callers must check for null.
 /// </summary>
-public sealed record SecondApprovalResult(bool Granted, BRAVANIA.Core.Abstractions.UserInfo? Approver, string? DenialReason);
+public sealed record SecondApprovalResult(bool Granted, UserInfo? Approver, string? DenialReason);

@@ -1,7 +1,3 @@
-using System.Security.Cryptography;
-using System.Text.Json;
-using BRAVANIA.Core.Abstractions;
-
 namespace BRAVANIA.Plugin.SDK
 {
     /// <summary>
