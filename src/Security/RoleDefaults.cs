@@ -167,8 +167,7 @@ public static class RoleDefaults
     /// </summary>
     public static bool HasRole(IEnumerable<string> roles, string targetRole)
     {
-        var expanded = ExpandRoles(roles);
-        return expanded.Contains(targetRole);
+        return ExpandRoles(roles).Contains(targetRole);
     }
 
     private static void ExpandRole(string role, HashSet<string> result)
